@@ -1,0 +1,272 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using System.Runtime.CompilerServices;
+using System.Collections;
+using System.Threading;
+using System.Runtime.Versioning;
+
+namespace LicClientUILib
+{
+	[CompilerGenerated]
+	internal sealed partial class _IClientAppEvents_EventProvider : _IClientAppEvents_Event, IDisposable
+	{
+		/// <summary>
+		/// Held weakly so this provider does not keep the COM object alive. It is read only in
+		/// Init, when a handler is added and no connection point is held.
+		/// </summary>
+		private WeakReference m_wkConnectionPointContainer;
+
+		private ArrayList m_aEventSinkHelpers;
+
+		private IConnectionPoint m_ConnectionPoint;
+
+		/// <summary>
+		/// Called under the lock from each add method whenever no connection point is held.
+		/// </summary>
+		private void Init()
+		{
+			IConnectionPoint ppCP = null;
+			Guid guid = new Guid(new byte[] { 177, 87, 84, 25, 58, 53, 37, 66, 176, 216, 126, 129, 64, 102, 15, 118 });
+			((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref guid, out ppCP);
+			m_ConnectionPoint = (IConnectionPoint)ppCP;
+			// A fresh list for each connection point, where every entry is a sink advised on it.
+			m_aEventSinkHelpers = new ArrayList();
+		}
+
+		public void add_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler A_1)
+		{
+			bool lockTaken = false;
+			try
+			{
+				// lockTaken lets the finally block exit the monitor only if it was actually
+				// entered.
+				Monitor.Enter(this, ref lockTaken);
+				if (m_ConnectionPoint == null)
+				{
+					Init();
+				}
+				// Each handler gets its own sink and cookie, so adding the same delegate twice
+				// advises twice and needs two removals.
+				_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper = new _IClientAppEvents_SinkHelper();
+				int pdwCookie = 0;
+				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out pdwCookie);
+				_IClientAppEvents_SinkHelper.m_dwCookie = pdwCookie;
+				_IClientAppEvents_SinkHelper.m_ValidateLicenseDelegate = A_1;
+				// The sink is listed only after Advise succeeds, so a failing Advise leaves no
+				// entry to unadvise.
+				m_aEventSinkHelpers.Add(_IClientAppEvents_SinkHelper);
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					Monitor.Exit(this);
+				}
+			}
+		}
+
+		public void remove_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler A_1)
+		{
+			bool lockTaken = false;
+			try
+			{
+				Monitor.Enter(this, ref lockTaken);
+				// The list is null before the first add and after the last removal, so removing
+				// then does nothing.
+				if (m_aEventSinkHelpers != null)
+				{
+					int count = m_aEventSinkHelpers.Count;
+					int num = 0;
+					if (0 < count)
+					{
+						_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper;
+						do
+						{
+							_IClientAppEvents_SinkHelper = (_IClientAppEvents_SinkHelper)m_aEventSinkHelpers[num];
+							// Delegate equality compares target and method. Only the first
+							// matching sink is removed, and a handler that was never added is
+							// ignored.
+							if (_IClientAppEvents_SinkHelper.m_ValidateLicenseDelegate != null && _IClientAppEvents_SinkHelper.m_ValidateLicenseDelegate.Equals(A_1) != false)
+							{
+								m_aEventSinkHelpers.RemoveAt(num);
+								m_ConnectionPoint.Unadvise(_IClientAppEvents_SinkHelper.m_dwCookie);
+								// count was read before RemoveAt, so this means the list is now
+								// empty. The connection point is released and the next add runs
+								// Init again.
+								if (count <= 1)
+								{
+									Marshal.ReleaseComObject(m_ConnectionPoint);
+									m_ConnectionPoint = null;
+									m_aEventSinkHelpers = null;
+								}
+								break;
+							}
+							num++;
+						}
+						while (num < count);
+					}
+				}
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					Monitor.Exit(this);
+				}
+			}
+		}
+
+		public void add_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler A_1)
+		{
+			bool lockTaken = false;
+			try
+			{
+				Monitor.Enter(this, ref lockTaken);
+				if (m_ConnectionPoint == null)
+				{
+					Init();
+				}
+				_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper = new _IClientAppEvents_SinkHelper();
+				int pdwCookie = 0;
+				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out pdwCookie);
+				_IClientAppEvents_SinkHelper.m_dwCookie = pdwCookie;
+				_IClientAppEvents_SinkHelper.m_LicenseChangedDelegate = A_1;
+				m_aEventSinkHelpers.Add(_IClientAppEvents_SinkHelper);
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					Monitor.Exit(this);
+				}
+			}
+		}
+
+		public void remove_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler A_1)
+		{
+			bool lockTaken = false;
+			try
+			{
+				Monitor.Enter(this, ref lockTaken);
+				if (m_aEventSinkHelpers != null)
+				{
+					int count = m_aEventSinkHelpers.Count;
+					int num = 0;
+					if (0 < count)
+					{
+						_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper;
+						do
+						{
+							_IClientAppEvents_SinkHelper = (_IClientAppEvents_SinkHelper)m_aEventSinkHelpers[num];
+							// Same matching and last-sink release as in remove_ValidateLicense.
+							if (_IClientAppEvents_SinkHelper.m_LicenseChangedDelegate != null && _IClientAppEvents_SinkHelper.m_LicenseChangedDelegate.Equals(A_1) != false)
+							{
+								m_aEventSinkHelpers.RemoveAt(num);
+								m_ConnectionPoint.Unadvise(_IClientAppEvents_SinkHelper.m_dwCookie);
+								if (count <= 1)
+								{
+									Marshal.ReleaseComObject(m_ConnectionPoint);
+									m_ConnectionPoint = null;
+									m_aEventSinkHelpers = null;
+								}
+								break;
+							}
+							num++;
+						}
+						while (num < count);
+					}
+				}
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					Monitor.Exit(this);
+				}
+			}
+		}
+
+		public void add_LicenseLost(_IClientAppEvents_LicenseLostEventHandler A_1)
+		{
+			bool lockTaken = false;
+			try
+			{
+				Monitor.Enter(this, ref lockTaken);
+				if (m_ConnectionPoint == null)
+				{
+					Init();
+				}
+				_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper = new _IClientAppEvents_SinkHelper();
+				int pdwCookie = 0;
+				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out pdwCookie);
+				_IClientAppEvents_SinkHelper.m_dwCookie = pdwCookie;
+				_IClientAppEvents_SinkHelper.m_LicenseLostDelegate = A_1;
+				m_aEventSinkHelpers.Add(_IClientAppEvents_SinkHelper);
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					Monitor.Exit(this);
+				}
+			}
+		}
+
+		public void remove_LicenseLost(_IClientAppEvents_LicenseLostEventHandler A_1)
+		{
+			bool lockTaken = false;
+			try
+			{
+				Monitor.Enter(this, ref lockTaken);
+				if (m_aEventSinkHelpers != null)
+				{
+					int count = m_aEventSinkHelpers.Count;
+					int num = 0;
+					if (0 < count)
+					{
+						_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper;
+						do
+						{
+							_IClientAppEvents_SinkHelper = (_IClientAppEvents_SinkHelper)m_aEventSinkHelpers[num];
+							// Same matching and last-sink release as in remove_ValidateLicense.
+							if (_IClientAppEvents_SinkHelper.m_LicenseLostDelegate != null && _IClientAppEvents_SinkHelper.m_LicenseLostDelegate.Equals(A_1) != false)
+							{
+								m_aEventSinkHelpers.RemoveAt(num);
+								m_ConnectionPoint.Unadvise(_IClientAppEvents_SinkHelper.m_dwCookie);
+								if (count <= 1)
+								{
+									Marshal.ReleaseComObject(m_ConnectionPoint);
+									m_ConnectionPoint = null;
+									m_aEventSinkHelpers = null;
+								}
+								break;
+							}
+							num++;
+						}
+						while (num < count);
+					}
+				}
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					Monitor.Exit(this);
+				}
+			}
+		}
+
+		public _IClientAppEvents_EventProvider(object A_1)
+		{
+			// The cast throws if the argument is not a connection point container.
+			m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer)A_1, false);
+		}
+
+		public void Dispose()
+		{
+			Finalize();
+			GC.SuppressFinalize(this);
+		}
+	}
+}
