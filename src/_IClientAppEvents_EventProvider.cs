@@ -26,10 +26,8 @@ namespace LicClientUILib
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint ppCP = null;
-			Guid guid = new Guid(new byte[] { 177, 87, 84, 25, 58, 53, 37, 66, 176, 216, 126, 129, 64, 102, 15, 118 });
-			((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref guid, out ppCP);
-			m_ConnectionPoint = (IConnectionPoint)ppCP;
+			Guid guid = typeof(_IClientAppEvents).GUID;
+			((IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref guid, out m_ConnectionPoint);
 			// A fresh list for each connection point, where every entry is a sink advised on it.
 			m_aEventSinkHelpers = new ArrayList();
 		}
@@ -49,9 +47,7 @@ namespace LicClientUILib
 				// Each handler gets its own sink and cookie, so adding the same delegate twice
 				// advises twice and needs two removals.
 				_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper = new _IClientAppEvents_SinkHelper();
-				int pdwCookie = 0;
-				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out pdwCookie);
-				_IClientAppEvents_SinkHelper.m_dwCookie = pdwCookie;
+				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out _IClientAppEvents_SinkHelper.m_dwCookie);
 				_IClientAppEvents_SinkHelper.m_ValidateLicenseDelegate = A_1;
 				// The sink is listed only after Advise succeeds, so a failing Advise leaves no
 				// entry to unadvise.
@@ -87,7 +83,7 @@ namespace LicClientUILib
 							// Delegate equality compares target and method. Only the first
 							// matching sink is removed, and a handler that was never added is
 							// ignored.
-							if (_IClientAppEvents_SinkHelper.m_ValidateLicenseDelegate != null && _IClientAppEvents_SinkHelper.m_ValidateLicenseDelegate.Equals(A_1) != false)
+							if (_IClientAppEvents_SinkHelper.m_ValidateLicenseDelegate != null && _IClientAppEvents_SinkHelper.m_ValidateLicenseDelegate.Equals(A_1))
 							{
 								m_aEventSinkHelpers.RemoveAt(num);
 								m_ConnectionPoint.Unadvise(_IClientAppEvents_SinkHelper.m_dwCookie);
@@ -128,9 +124,7 @@ namespace LicClientUILib
 					Init();
 				}
 				_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper = new _IClientAppEvents_SinkHelper();
-				int pdwCookie = 0;
-				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out pdwCookie);
-				_IClientAppEvents_SinkHelper.m_dwCookie = pdwCookie;
+				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out _IClientAppEvents_SinkHelper.m_dwCookie);
 				_IClientAppEvents_SinkHelper.m_LicenseChangedDelegate = A_1;
 				m_aEventSinkHelpers.Add(_IClientAppEvents_SinkHelper);
 			}
@@ -160,7 +154,7 @@ namespace LicClientUILib
 						{
 							_IClientAppEvents_SinkHelper = (_IClientAppEvents_SinkHelper)m_aEventSinkHelpers[num];
 							// Same matching and last-sink release as in remove_ValidateLicense.
-							if (_IClientAppEvents_SinkHelper.m_LicenseChangedDelegate != null && _IClientAppEvents_SinkHelper.m_LicenseChangedDelegate.Equals(A_1) != false)
+							if (_IClientAppEvents_SinkHelper.m_LicenseChangedDelegate != null && _IClientAppEvents_SinkHelper.m_LicenseChangedDelegate.Equals(A_1))
 							{
 								m_aEventSinkHelpers.RemoveAt(num);
 								m_ConnectionPoint.Unadvise(_IClientAppEvents_SinkHelper.m_dwCookie);
@@ -198,9 +192,7 @@ namespace LicClientUILib
 					Init();
 				}
 				_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper = new _IClientAppEvents_SinkHelper();
-				int pdwCookie = 0;
-				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out pdwCookie);
-				_IClientAppEvents_SinkHelper.m_dwCookie = pdwCookie;
+				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out _IClientAppEvents_SinkHelper.m_dwCookie);
 				_IClientAppEvents_SinkHelper.m_LicenseLostDelegate = A_1;
 				m_aEventSinkHelpers.Add(_IClientAppEvents_SinkHelper);
 			}
@@ -230,7 +222,7 @@ namespace LicClientUILib
 						{
 							_IClientAppEvents_SinkHelper = (_IClientAppEvents_SinkHelper)m_aEventSinkHelpers[num];
 							// Same matching and last-sink release as in remove_ValidateLicense.
-							if (_IClientAppEvents_SinkHelper.m_LicenseLostDelegate != null && _IClientAppEvents_SinkHelper.m_LicenseLostDelegate.Equals(A_1) != false)
+							if (_IClientAppEvents_SinkHelper.m_LicenseLostDelegate != null && _IClientAppEvents_SinkHelper.m_LicenseLostDelegate.Equals(A_1))
 							{
 								m_aEventSinkHelpers.RemoveAt(num);
 								m_ConnectionPoint.Unadvise(_IClientAppEvents_SinkHelper.m_dwCookie);
