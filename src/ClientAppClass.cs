@@ -13,16 +13,16 @@ namespace LicClientUILib
     public class ClientAppClass : ClientApp
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void add_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler A_1);
+        public virtual extern void add_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler handler);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void remove_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler A_1);
+        public virtual extern void remove_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler handler);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void add_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler A_1);
+        public virtual extern void add_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler handler);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void remove_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler A_1);
+        public virtual extern void remove_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler handler);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void add_LicenseLost(_IClientAppEvents_LicenseLostEventHandler A_1);
+        public virtual extern void add_LicenseLost(_IClientAppEvents_LicenseLostEventHandler handler);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void remove_LicenseLost(_IClientAppEvents_LicenseLostEventHandler A_1);
+        public virtual extern void remove_LicenseLost(_IClientAppEvents_LicenseLostEventHandler handler);
     }
 }

@@ -10,11 +10,11 @@ namespace LicClientUILib
     [ComVisible(false)]
     public interface _IClientAppEvents_Event
     {
-        void add_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler A_1);
-        void remove_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler A_1);
-        void add_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler A_1);
-        void remove_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler A_1);
-        void add_LicenseLost(_IClientAppEvents_LicenseLostEventHandler A_1);
-        void remove_LicenseLost(_IClientAppEvents_LicenseLostEventHandler A_1);
+        void add_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler handler);
+        void remove_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler handler);
+        void add_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler handler);
+        void remove_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler handler);
+        void add_LicenseLost(_IClientAppEvents_LicenseLostEventHandler handler);
+        void remove_LicenseLost(_IClientAppEvents_LicenseLostEventHandler handler);
     }
 }

@@ -16,9 +16,9 @@ namespace LicClientUILib
 				Monitor.Enter(this, ref lockTaken);
 				if (m_ConnectionPoint != null)
 				{
-					foreach (_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper in m_aEventSinkHelpers)
+					foreach (_IClientAppEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
 					{
-						m_ConnectionPoint.Unadvise(_IClientAppEvents_SinkHelper.m_dwCookie);
+						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 					}
 					Marshal.ReleaseComObject(m_ConnectionPoint);
 				}

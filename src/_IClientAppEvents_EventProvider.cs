@@ -32,7 +32,7 @@ namespace LicClientUILib
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
-		public void add_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler A_1)
+		public void add_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler handler)
 		{
 			bool lockTaken = false;
 			try
@@ -46,12 +46,12 @@ namespace LicClientUILib
 				}
 				// Each handler gets its own sink and cookie, so adding the same delegate twice
 				// advises twice and needs two removals.
-				_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper = new _IClientAppEvents_SinkHelper();
-				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out _IClientAppEvents_SinkHelper.m_dwCookie);
-				_IClientAppEvents_SinkHelper.m_ValidateLicenseDelegate = A_1;
+				_IClientAppEvents_SinkHelper sinkHelper = new _IClientAppEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_ValidateLicenseDelegate = handler;
 				// The sink is listed only after Advise succeeds, so a failing Advise leaves no
 				// entry to unadvise.
-				m_aEventSinkHelpers.Add(_IClientAppEvents_SinkHelper);
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -62,7 +62,7 @@ namespace LicClientUILib
 			}
 		}
 
-		public void remove_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler A_1)
+		public void remove_ValidateLicense(_IClientAppEvents_ValidateLicenseEventHandler handler)
 		{
 			bool lockTaken = false;
 			try
@@ -76,17 +76,17 @@ namespace LicClientUILib
 					int num = 0;
 					if (0 < count)
 					{
-						_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper;
+						_IClientAppEvents_SinkHelper sinkHelper;
 						do
 						{
-							_IClientAppEvents_SinkHelper = (_IClientAppEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IClientAppEvents_SinkHelper)m_aEventSinkHelpers[num];
 							// Delegate equality compares target and method. Only the first
 							// matching sink is removed, and a handler that was never added is
 							// ignored.
-							if (_IClientAppEvents_SinkHelper.m_ValidateLicenseDelegate != null && _IClientAppEvents_SinkHelper.m_ValidateLicenseDelegate.Equals(A_1))
+							if (sinkHelper.m_ValidateLicenseDelegate != null && sinkHelper.m_ValidateLicenseDelegate.Equals(handler))
 							{
 								m_aEventSinkHelpers.RemoveAt(num);
-								m_ConnectionPoint.Unadvise(_IClientAppEvents_SinkHelper.m_dwCookie);
+								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								// count was read before RemoveAt, so this means the list is now
 								// empty. The connection point is released and the next add runs
 								// Init again.
@@ -113,7 +113,7 @@ namespace LicClientUILib
 			}
 		}
 
-		public void add_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler A_1)
+		public void add_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler handler)
 		{
 			bool lockTaken = false;
 			try
@@ -123,10 +123,10 @@ namespace LicClientUILib
 				{
 					Init();
 				}
-				_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper = new _IClientAppEvents_SinkHelper();
-				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out _IClientAppEvents_SinkHelper.m_dwCookie);
-				_IClientAppEvents_SinkHelper.m_LicenseChangedDelegate = A_1;
-				m_aEventSinkHelpers.Add(_IClientAppEvents_SinkHelper);
+				_IClientAppEvents_SinkHelper sinkHelper = new _IClientAppEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_LicenseChangedDelegate = handler;
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -137,7 +137,7 @@ namespace LicClientUILib
 			}
 		}
 
-		public void remove_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler A_1)
+		public void remove_LicenseChanged(_IClientAppEvents_LicenseChangedEventHandler handler)
 		{
 			bool lockTaken = false;
 			try
@@ -149,15 +149,15 @@ namespace LicClientUILib
 					int num = 0;
 					if (0 < count)
 					{
-						_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper;
+						_IClientAppEvents_SinkHelper sinkHelper;
 						do
 						{
-							_IClientAppEvents_SinkHelper = (_IClientAppEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IClientAppEvents_SinkHelper)m_aEventSinkHelpers[num];
 							// Same matching and last-sink release as in remove_ValidateLicense.
-							if (_IClientAppEvents_SinkHelper.m_LicenseChangedDelegate != null && _IClientAppEvents_SinkHelper.m_LicenseChangedDelegate.Equals(A_1))
+							if (sinkHelper.m_LicenseChangedDelegate != null && sinkHelper.m_LicenseChangedDelegate.Equals(handler))
 							{
 								m_aEventSinkHelpers.RemoveAt(num);
-								m_ConnectionPoint.Unadvise(_IClientAppEvents_SinkHelper.m_dwCookie);
+								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -181,7 +181,7 @@ namespace LicClientUILib
 			}
 		}
 
-		public void add_LicenseLost(_IClientAppEvents_LicenseLostEventHandler A_1)
+		public void add_LicenseLost(_IClientAppEvents_LicenseLostEventHandler handler)
 		{
 			bool lockTaken = false;
 			try
@@ -191,10 +191,10 @@ namespace LicClientUILib
 				{
 					Init();
 				}
-				_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper = new _IClientAppEvents_SinkHelper();
-				m_ConnectionPoint.Advise(_IClientAppEvents_SinkHelper, out _IClientAppEvents_SinkHelper.m_dwCookie);
-				_IClientAppEvents_SinkHelper.m_LicenseLostDelegate = A_1;
-				m_aEventSinkHelpers.Add(_IClientAppEvents_SinkHelper);
+				_IClientAppEvents_SinkHelper sinkHelper = new _IClientAppEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_LicenseLostDelegate = handler;
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -205,7 +205,7 @@ namespace LicClientUILib
 			}
 		}
 
-		public void remove_LicenseLost(_IClientAppEvents_LicenseLostEventHandler A_1)
+		public void remove_LicenseLost(_IClientAppEvents_LicenseLostEventHandler handler)
 		{
 			bool lockTaken = false;
 			try
@@ -217,15 +217,15 @@ namespace LicClientUILib
 					int num = 0;
 					if (0 < count)
 					{
-						_IClientAppEvents_SinkHelper _IClientAppEvents_SinkHelper;
+						_IClientAppEvents_SinkHelper sinkHelper;
 						do
 						{
-							_IClientAppEvents_SinkHelper = (_IClientAppEvents_SinkHelper)m_aEventSinkHelpers[num];
+							sinkHelper = (_IClientAppEvents_SinkHelper)m_aEventSinkHelpers[num];
 							// Same matching and last-sink release as in remove_ValidateLicense.
-							if (_IClientAppEvents_SinkHelper.m_LicenseLostDelegate != null && _IClientAppEvents_SinkHelper.m_LicenseLostDelegate.Equals(A_1))
+							if (sinkHelper.m_LicenseLostDelegate != null && sinkHelper.m_LicenseLostDelegate.Equals(handler))
 							{
 								m_aEventSinkHelpers.RemoveAt(num);
-								m_ConnectionPoint.Unadvise(_IClientAppEvents_SinkHelper.m_dwCookie);
+								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -249,10 +249,10 @@ namespace LicClientUILib
 			}
 		}
 
-		public _IClientAppEvents_EventProvider(object A_1)
+		public _IClientAppEvents_EventProvider(object eventSource)
 		{
 			// The cast throws if the argument is not a connection point container.
-			m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer)A_1, false);
+			m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer)eventSource, false);
 		}
 
 		public void Dispose()
